@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class cTapToContinue : MonoBehaviour
+{
+
+    void OnEnable()
+    {
+        cMasterManager.GetInstance().m_GameManager.enabled = true;
+    }
+
+}
