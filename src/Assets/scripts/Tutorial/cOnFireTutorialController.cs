@@ -24,7 +24,7 @@ public class cOnFireTutorialController : MonoBehaviour
     public void UpdateScreen()
     {
         m_State = cMasterManager.GetInstance().m_TutorialManager.GetOnFireTutoriaState();
-		if (cMasterManager.GetInstance().m_PlayerSave.GetSaveData().GetHasCompletedTutorial(cTutorialManager.eTutorialIndex.ONFIRE_LEFT_SWIPE))
+		if (cMasterManager.GetInstance().m_PlayerSave.GetSaveData().GetHasCompletedTutorial((int)cTutorialManager.eTutorialIndex.ONFIRE))
 		{
 			m_Contents.SetActive(false);
 			return;

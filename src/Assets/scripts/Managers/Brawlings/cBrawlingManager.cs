@@ -222,7 +222,7 @@ public class cBrawlingManager : UnityEngine.MonoBehaviour {
                 }
                 break;
             case cBrawlingManager.eBrawlingState.FIGHT :
-                if(!cMasterManager.GetInstance().m_PlayerSave.GetSaveData().GetHasCompletedTutorial(cTutorialManager.eTutorialType.BRAWLING))
+                if(!cMasterManager.GetInstance().m_PlayerSave.GetSaveData().GetHasCompletedTutorial((int)cTutorialManager.eTutorialIndex.FIGHTING))
                     m_FightProgress -= UnityEngine.Time.deltaTime * m_TutorialAmount;
                 else
                     m_FightProgress -= UnityEngine.Time.deltaTime * m_AwayFighterAmount;

@@ -1,0 +1,4 @@
+public interface ITweakable
+{
+    void UpdateTweakables();
+}
