@@ -1,5 +1,6 @@
 // Stand-in for the Soomla store plug-in (Soomla.Store): the player's balances and equipped goods, kept in a
-// file under Application.persistentDataPath (loaded by SoomlaStore.Initialize, written on each change).
+// file under Application.persistentDataPath (loaded by SoomlaStore.Initialize, written on each change;
+// kept in memory only while that path is empty, as the engine stand-in's PlayerPrefs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +22,7 @@ namespace Soomla.Store
 		{
 			s_Balances.Clear();
 			s_Equipped.Clear();
-			if (!File.Exists(FilePath))
+			if (UnityEngine.Application.persistentDataPath == "" || !File.Exists(FilePath))
 			{
 				return;
 			}
@@ -38,6 +39,10 @@ namespace Soomla.Store
 
 		static void Save()
 		{
+			if (UnityEngine.Application.persistentDataPath == "")
+			{
+				return;
+			}
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, int> balance in s_Balances)
 			{
