@@ -44,6 +44,7 @@ namespace BlockyHockey.Host
             Kit.Go("SocialPlayerManager").AddComponent<cSocialPlayerManager>();
 
             GameObject analytics = Kit.Go("AnalyticsManager");
+            analytics.AddComponent<cDontDestroyOnLoad>();
             analytics.AddComponent<cAnalyticsManager>().m_Interface = analytics.AddComponent<AnalyticsInterface>();
 
             Kit.Go("LoadingScreen").AddComponent<cLoadingScreen>();

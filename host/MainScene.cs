@@ -7,6 +7,7 @@ namespace BlockyHockey.Host
         {
             BuildWorld();
             BuildUi();
+            BuildProgress();
         }
     }
 }

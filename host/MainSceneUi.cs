@@ -124,6 +124,10 @@ namespace BlockyHockey.Host
             BuildBlockyBowl(pages[P.BLOCKY_BOWL_SCREEN]);
             BuildSettings(pages[P.SETTINGS_SCREEN], buttons);
 
+            cFFMessageScreen message = pages[P.FF_MESSAGE_SCREEN].gameObject.AddComponent<cFFMessageScreen>();
+            message.m_Title = Label("MessageTitle", pages[P.FF_MESSAGE_SCREEN], "");
+            message.m_Description = Label("MessageText", pages[P.FF_MESSAGE_SCREEN], "");
+
             BuildLaneHighlight(BuildInGameUi(canvas));
         }
 

@@ -183,6 +183,7 @@ public class cButton : MonoBehaviour, IUIBackButtonListener
 			else
 			{
 				cMasterManager.GetInstance().m_AnalyticsManager.LogAdvertRemovalScreen(cAnalyticsManager.eAdvertRemoval.Enable);
+				cMasterManager.GetInstance().m_GameManager.SetAdsPageClosedTime();
 				cMasterManager.GetInstance().m_GameManager.enabled					=	true;
 
 				if (cMasterManager.GetInstance().m_GameManager.m_State == cGameManager.eState.SHOWING_ADS_MID_GAME)
@@ -473,7 +474,7 @@ public class cButton : MonoBehaviour, IUIBackButtonListener
 		case eButton.CONTINUE_WATCHING_VIDEO_NO:
 		{
 			cAnalyticsManager.eContinueRunLocation	eLocation	=	cAnalyticsManager.eContinueRunLocation.Fight;
-			if(cMasterManager.GetInstance().m_GameManager.m_State == cGameManager.eState.SHOOTING)
+			if(cMasterManager.GetInstance().m_GameManager.m_State == cGameManager.eState.CONTINUE_SHOOTING_BY_WATCHING_VIDEO_SCREEN)
 			{
 				eLocation	=	cAnalyticsManager.eContinueRunLocation.Shot;
 			}
