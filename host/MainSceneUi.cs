@@ -128,6 +128,13 @@ namespace BlockyHockey.Host
             message.m_Title = Label("MessageTitle", pages[P.FF_MESSAGE_SCREEN], "");
             message.m_Description = Label("MessageText", pages[P.FF_MESSAGE_SCREEN], "");
 
+            cQualityScreen quality = pages[P.QUALITY_SCREEN].gameObject.AddComponent<cQualityScreen>();
+            quality.m_QualityText = Label("QualityText", pages[P.QUALITY_SCREEN], "");
+            foreach (cMasterManager.eQualityCategory category in Enum.GetValues(typeof(cMasterManager.eQualityCategory)))
+            {
+                Kit.UiButton("QUALITY_" + category, pages[P.QUALITY_SCREEN], Slot(3 + (int)category), ButtonSize).onClick.AddListener(() => quality.QualityPressed((int)category));
+            }
+
             BuildLaneHighlight(BuildInGameUi(canvas));
         }
 

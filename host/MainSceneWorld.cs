@@ -142,6 +142,11 @@ namespace BlockyHockey.Host
             GameObject crowd = Kit.Go("Crowd", null, new Vector3(-20f, 0f, 15f));
             crowd.AddComponent<MeshRenderer>().sharedMaterials = new Material[] { Mat("TeamColour1"), Mat("TeamColour2") };
             crowd.AddComponent<cCrowdTeamColour>();
+            GameObject crowdDetail = Kit.Go("CrowdDetail", crowd.transform);
+            crowdDetail.AddComponent<MeshRenderer>().sharedMaterial = Mat("CrowdDetail");
+            cDisableOnQuality lowQuality = crowdDetail.AddComponent<cDisableOnQuality>();
+            lowQuality.m_bDisableOnLow = true;
+            lowQuality.m_bDisableShadowsOnLowEnd = true;
 
             BuildPlayer(number);
             cCharacterManager characters = characterObject.AddComponent<cCharacterManager>();

@@ -187,7 +187,7 @@ namespace BlockyHockey.Tests
         }
 
         [Fact]
-        public void Settings_SoundToggleIsSavedAndShown_ReplayKitNotAvailable_PagesAndServicesAnswer()
+        public void Settings_SoundAndQualityAreSavedAndShown_ReplayKitNotAvailable_PagesAndServicesAnswer()
         {
             using (GameSession game = new GameSession())
             {
@@ -204,8 +204,9 @@ namespace BlockyHockey.Tests
                 Assert.Equal("N/A", Label("TOGGLE_REPLAY_KIT"));
                 Assert.False(game.Master.m_PlayerSave.GetSaveData().GetPlayerSetting(cSaveDataComponent_Player.ePlayerSettings.PLAYER_HAS_ENABLED_REPLAYKIT));
 
-                game.Do("click QUALITY_SETTINGS_ENTER\nrun 10");
+                game.Do("click QUALITY_SETTINGS_ENTER\nrun 10\nclick QUALITY_LOW");
                 Assert.True(game.PageOpen(P.QUALITY_SCREEN));
+                Assert.Equal("LOW", Engine.FindAll<TextMeshProUGUI>(false).First(t => t.name == "QualityText").text);
                 game.Do("click QUALITY_SETTINGS_LEAVE\nclick CREDITS_SCREEN_ENTER\nrun 10");
                 Assert.False(game.PageOpen(P.QUALITY_SCREEN));
                 Assert.True(game.PageOpen(P.CREDITS_SCREEN));
@@ -222,6 +223,8 @@ namespace BlockyHockey.Tests
 
                 game.Restart();
                 Assert.True(game.Master.m_PlayerSave.GetSaveData().GetPlayerSetting(cSaveDataComponent_Player.ePlayerSettings.PLAYER_HAS_LIKED_FB_PAGE));
+                Assert.Equal(cMasterManager.eQualityCategory.LOW, game.Master.GetQualityCategory());
+                Assert.DoesNotContain(Engine.FindAll<cDisableOnQuality>(), d => d.gameObject.activeSelf);
                 Assert.DoesNotContain(cAudioManager.GetInstance().GetComponents<AudioSource>(), a => a.isPlaying);
                 game.Do("click SETTINGS_SCREEN_ENTER\nrun 10\nclick TOGGLE_SOUND_AND_SFX\nrun 2");
                 Assert.Equal("On", Label("TOGGLE_SOUND_AND_SFX"));
