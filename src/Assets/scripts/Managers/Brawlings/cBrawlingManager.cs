@@ -296,7 +296,7 @@ public class cBrawlingManager : UnityEngine.MonoBehaviour {
                             }
                             cMasterManager.GetInstance().m_PlayerSave.IncreaseRunStat(cSaveDataComponent_Player.eStats.KEYS_COLLECTED, keysOwned);
                         } else {        //Lost the fight
-                            cMasterManager.GetInstance().m_GameManager.StartState(cGameManager.eState.CONTINUE_SHOOTING_BY_WATCHING_VIDEO_SCREEN);
+                            cMasterManager.GetInstance().m_GameManager.StartState(cGameManager.eState.CONTINUE_BRAWL_BY_WATCHING_VIDEO_SCREEN);
                         }
 
                     }
