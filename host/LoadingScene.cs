@@ -21,7 +21,9 @@ namespace BlockyHockey.Host
 
             Kit.Go("StoreManager").AddComponent<cFatStoreManager>();
             Kit.Go("RemoteDataManager").AddComponent<cRemoteDataManager>();
-            Kit.Go("TweakablesManager").AddComponent<cTweakablesManager>();
+            // the inspector values the code leaves without a default
+            cTweakablesManager tweakables = Kit.Go("TweakablesManager").AddComponent<cTweakablesManager>();
+            tweakables.m_fChargeLoss = 1f;
             Kit.Go("BackButtonManager").AddComponent<cUIBackButtonManager>();
 
             cAudioManager audio = Kit.Go("AudioManager").AddComponent<cAudioManager>();

@@ -23,6 +23,7 @@ namespace BlockyHockey.Tests
                 game.SkipTutorials();
                 game.StartRun();
                 float score = 0f, jump = 0f;
+                // Runs, each ended by a goal, until a helmet is picked up; out of the lit lane, so that no run ends on fire.
                 for (int run = 1; game.RunStat(Stat.HELMETS_COLLECTED) == 0 && run <= 4; run++)
                 {
                     Skate(game, () =>
@@ -35,7 +36,8 @@ namespace BlockyHockey.Tests
                         float z = game.Player.transform.position.z;
                         Transform helmet = Engine.FindAll<cPickupsManager>()[0].GetComponentsInChildren<Transform>()
                             .Where(t => t.name.StartsWith("PickupHelmet") && t.position.z > z).OrderBy(t => t.position.z).FirstOrDefault();
-                        return helmet != null ? LaneOf(helmet.position.x) : (int)game.Player.GetTargetLane();
+                        int mine = (int)game.Player.GetTargetLane();
+                        return helmet != null ? LaneOf(helmet.position.x) : mine != LitLane(game) ? mine : mine > 0 ? mine - 1 : 1;
                     });
                     Shoot(game, 0.5f);
                     game.RunUntil(() => game.State == State.RESULTS_SCREEN_SUCCESS, 300, "goal");
@@ -255,7 +257,7 @@ namespace BlockyHockey.Tests
 
         // Skates the run with the arrow keys until it ends, as a player watching the rink would: each frame it looks 2 s ahead
         // (a lane change leaves its lane in 3 frames and is in the next one from the 3rd), keeps clear of live obstacles
-        // (unless on fire) for as long as it can, and heads for the wanted lane when that is no less safe.
+        // (unless on fire) for as long as it can, and heads for the wanted lane when that is as safe.
         static void Skate(GameSession game, Func<int> wanted = null)
         {
             const int H = 60, Change = 6;
@@ -285,7 +287,7 @@ namespace BlockyHockey.Tests
                 {
                     for (int l = 0; l < 5; l++)
                     {
-                        last[f, l] = !clear[f, l] ? f : f >= H ? H : last[f + 1, l];
+                        last[f, l] = f >= H ? H : !clear[f, l] ? f : last[f + 1, l];
                         for (int d = -1; d <= 1 && f < H && clear[f, l]; d += 2)
                         {
                             if (l + d >= 0 && l + d < 5 && span(f, l, 3) && span(f + 2, l + d, 4))
@@ -300,7 +302,8 @@ namespace BlockyHockey.Tests
                 Func<int, int> live = d => d == 0 ? last[1, mine] : mine + d >= 0 && mine + d < 5 && span(0, mine, 3) && span(2, mine + d, 4) ? last[Change, mine + d] : 0;
                 if (game.Player.GetMovementDirection() == cCharacterController.eDirection.NONE)
                 {
-                    step = want != 0 && live(want) >= live(0) ? want : live(0) >= Math.Max(live(-1), live(1)) ? 0 : live(-1) > live(1) ? -1 : 1;
+                    int best = Math.Max(live(0), Math.Max(live(-1), live(1)));
+                    step = want != 0 && live(want) == best ? want : live(0) == best ? 0 : live(-1) == best ? -1 : 1;
                 }
                 game.Do(step < 0 ? "key left" : step > 0 ? "key right" : "");
                 return game.Player.GetState() != cCharacterController.eState.RUNNING && game.Player.GetState() != cCharacterController.eState.START_RUN;
