@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using BlockyHockey.Host;
+using ElneRex.RemoteData;
 using UnityEngine;
 using Xunit;
 
@@ -98,6 +99,12 @@ namespace BlockyHockey.Tests
             RunUntil(() => State == cGameManager.eState.RUNNING && Player.GetState() == cCharacterController.eState.RUNNING, 600, "running");
         }
 
+        // The lane (0 to 4) at a world x.
+        public static int LaneOf(float x)
+        {
+            return (int)Math.Round((x + 3.75f) / 1.875f);
+        }
+
         // Steers with the arrow keys into the lane of the nearest attacker ahead until the run ends.
         public void RunIntoAttackers()
         {
@@ -109,7 +116,7 @@ namespace BlockyHockey.Tests
                     .OrderBy(o => o.transform.position.z).FirstOrDefault();
                 if (target != null)
                 {
-                    int lane = (int)Math.Round((target.transform.position.x + 3.75f) / 1.875f);
+                    int lane = LaneOf(target.transform.position.x);
                     int mine = (int)Player.GetTargetLane();
                     Do(lane > mine ? "key right" : lane < mine ? "key left" : "run 1");
                 }
@@ -134,6 +141,28 @@ namespace BlockyHockey.Tests
             Game.Quit();
             Console.SetOut(m_Out);
             try { Directory.Delete(Data, true); } catch (IOException) { }
+        }
+    }
+
+    // BLOCKY_REMOTE_DATA names a fresh folder holding the given data sets (name, XML, ...) while the game boots.
+    public sealed class RemoteData : IDisposable
+    {
+        readonly string m_Folder = Path.Combine(Path.GetTempPath(), "blocky-remote-" + Guid.NewGuid().ToString("N"));
+
+        public RemoteData(params string[] nameAndXml)
+        {
+            Directory.CreateDirectory(m_Folder);
+            for (int i = 0; i < nameAndXml.Length; i += 2)
+            {
+                File.WriteAllText(Path.Combine(m_Folder, nameAndXml[i] + ".xml"), nameAndXml[i + 1]);
+            }
+            Environment.SetEnvironmentVariable(cRemoteDataManager.m_FolderSetting, m_Folder);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable(cRemoteDataManager.m_FolderSetting, null);
+            Directory.Delete(m_Folder, true);
         }
     }
 }

@@ -10,11 +10,6 @@ namespace BlockyHockey.Tests
     // Jobs 5-11 of JOBS.md: helmets, the goal end, shooting, on fire, brawls, the next run, a retry.
     public class GameplayTests
     {
-        static int LaneOf(float x)
-        {
-            return (int)Math.Round((x + 3.75f) / 1.875f);
-        }
-
         [Fact]
         public void KnockedDownAttackers_DropHelmets_WhichScoreAPointEach()
         {
@@ -37,7 +32,7 @@ namespace BlockyHockey.Tests
                         Transform helmet = Engine.FindAll<cPickupsManager>()[0].GetComponentsInChildren<Transform>()
                             .Where(t => t.name.StartsWith("PickupHelmet") && t.position.z > z).OrderBy(t => t.position.z).FirstOrDefault();
                         int mine = (int)game.Player.GetTargetLane();
-                        return helmet != null ? LaneOf(helmet.position.x) : mine != LitLane(game) ? mine : mine > 0 ? mine - 1 : 1;
+                        return helmet != null ? GameSession.LaneOf(helmet.position.x) : mine != LitLane(game) ? mine : mine > 0 ? mine - 1 : 1;
                     });
                     Shoot(game, 0.5f);
                     game.RunUntil(() => game.State == State.RESULTS_SCREEN_SUCCESS, 300, "goal");
@@ -136,7 +131,7 @@ namespace BlockyHockey.Tests
                 var attackers = Engine.FindAll<cObstacle>().Where(o => o.m_Type == cObstacle.eType.ENEMY_ATTACKER).ToList();
                 smashed.UnionWith(attackers.Where(o => o.m_Animations.isPlaying && new[] { "left_1", "left_2", "right_1", "right_2" }.Any(c => o.m_Animations.IsPlaying("hockey_enemy_attacker_bash_" + c))));
                 cObstacle next = attackers.Where(o => o.GetComponent<BoxCollider>().enabled && o.transform.position.z > z).OrderBy(o => o.transform.position.z).FirstOrDefault();
-                return game.Player.IsOnfire() ? (next != null ? LaneOf(next.transform.position.x) : (int)game.Player.GetTargetLane()) : LitLane(game);
+                return game.Player.IsOnfire() ? (next != null ? GameSession.LaneOf(next.transform.position.x) : (int)game.Player.GetTargetLane()) : LitLane(game);
             });
             return smashed.Count;
         }
@@ -277,7 +272,7 @@ namespace BlockyHockey.Tests
                     float closing = speed + (ob.m_Type == cObstacle.eType.ENEMY_ATTACKER ? ob.m_fSpeed : 0f);
                     for (int f = 0; f <= H + Change; f++)
                     {
-                        clear[f, LaneOf(ob.transform.position.x)] &= Math.Abs(gap - closing * f * Time.deltaTime) > 0.8f;
+                        clear[f, GameSession.LaneOf(ob.transform.position.x)] &= Math.Abs(gap - closing * f * Time.deltaTime) > 0.8f;
                     }
                 }
                 Func<int, int, int, bool> span = (f, l, n) => Enumerable.Range(f, n).All(i => clear[Math.Min(i, H + Change), l]);
@@ -336,7 +331,7 @@ namespace BlockyHockey.Tests
         static int LitLane(GameSession game)
         {
             cLaneHighlightManager lanes = game.Master.m_LaneHighlightManager;
-            return lanes.IsLaneActive() ? LaneOf(lanes.m_HighlightObject.transform.localPosition.x) : (int)game.Player.GetTargetLane();
+            return lanes.IsLaneActive() ? GameSession.LaneOf(lanes.m_HighlightObject.transform.localPosition.x) : (int)game.Player.GetTargetLane();
         }
     }
 }

@@ -21,33 +21,17 @@ namespace BlockyHockey.Tests
         // The game started with a tweakables data set of the test's own (BLOCKY_REMOTE_DATA is read at every start).
         static void WithTweakables(string values, Action<GameSession> test)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "blocky-remote-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "tweakables.xml"), "<tweakables>" + values + "</tweakables>");
-            Environment.SetEnvironmentVariable(cRemoteDataManager.m_FolderSetting, folder);
-            try
+            using (new RemoteData("tweakables", "<tweakables>" + values + "</tweakables>"))
+            using (GameSession game = new GameSession())
             {
-                using (GameSession game = new GameSession())
-                {
-                    game.Do("run 2");
-                    test(game);
-                }
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(cRemoteDataManager.m_FolderSetting, null);
-                Directory.Delete(folder, true);
+                game.Do("run 2");
+                test(game);
             }
         }
 
         static void PassInitialDelay()
         {
             PlayerPrefs.SetString("FirstBootTime", DateTime.Now.AddHours(-49).ToString());
-        }
-
-        static int Lane(Transform t)
-        {
-            return (int)Math.Round((t.position.x + 3.75f) / 1.875f);
         }
 
         // Skates into the lane of a placed trophy, clear of the obstacles ahead, until it is collected or the run ends;
@@ -63,11 +47,11 @@ namespace BlockyHockey.Tests
                 foreach (cObstacle o in Engine.FindAll<cObstacle>(false))
                 {
                     float dz = o.transform.position.z - z;
-                    int l = Lane(o.transform);
+                    int l = GameSession.LaneOf(o.transform.position.x);
                     if (o.GetComponent<BoxCollider>().enabled && dz > -1f && l >= 0 && l < 5) clear[l] = Math.Min(clear[l], dz);
                 }
                 int mine = (int)game.Player.GetTargetLane();
-                int want = trophy.activeSelf ? Lane(trophy.transform) : mine;
+                int want = trophy.activeSelf ? GameSession.LaneOf(trophy.transform.position.x) : mine;
                 if (trophy.activeSelf && trophy.transform.position.z - z < clear[want]) clear[want] = 99f;
                 int step = clear[mine] < 9f ? (mine == 0 ? 1 : mine == 4 ? -1 : clear[mine - 1] > clear[mine + 1] ? -1 : 1) : Math.Sign(want - mine);
                 if (step != 0 && clear[mine + step] < 5f) step = 0;

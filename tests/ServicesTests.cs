@@ -14,28 +14,6 @@ namespace BlockyHockey.Tests
     // the back key, analytics, reset data.
     public class ServicesTests
     {
-        // BLOCKY_REMOTE_DATA names a fresh folder holding the given data sets (name, XML, ...) while the game boots.
-        sealed class RemoteData : IDisposable
-        {
-            readonly string m_Folder = Path.Combine(Path.GetTempPath(), "blocky-remote-" + Guid.NewGuid().ToString("N"));
-
-            public RemoteData(params string[] nameAndXml)
-            {
-                Directory.CreateDirectory(m_Folder);
-                for (int i = 0; i < nameAndXml.Length; i += 2)
-                {
-                    File.WriteAllText(Path.Combine(m_Folder, nameAndXml[i] + ".xml"), nameAndXml[i + 1]);
-                }
-                Environment.SetEnvironmentVariable(cRemoteDataManager.m_FolderSetting, m_Folder);
-            }
-
-            public void Dispose()
-            {
-                Environment.SetEnvironmentVariable(cRemoteDataManager.m_FolderSetting, null);
-                Directory.Delete(m_Folder, true);
-            }
-        }
-
         // Runs into an attacker and waits for the failed results (the first run of a save scores 1, a highscore).
         static void FailARun(GameSession game)
         {
