@@ -142,6 +142,7 @@ namespace BlockyHockey.Tests
             using (GameSession game = new GameSession())
             {
                 game.SkipTutorials();
+                game.Master.m_StoreManager.GiveItemForFree("currency_keys", 4, "Free Gift Reward");
                 int smashed = SkateOnFire(game);
                 Assert.Equal(cCharacterController.eState.TOUCHDOWN, game.Player.GetState());
                 Assert.True(game.Player.IsOnfire());
@@ -151,6 +152,8 @@ namespace BlockyHockey.Tests
                 Assert.False(game.Player.IsOnfire());
                 Assert.True(game.Master.m_BrawlingManager.enabled);
                 Assert.Equal(1, game.RunStat(Stat.BRAWLS_ENTERED));
+                game.RunUntil(() => { game.Do("tap 320 568"); return game.State != State.BRAWLING; }, 600, "brawl won");
+                Assert.Equal(4, game.Master.m_StoreManager.GetItemBalance("currency_keys"));
             }
         }
 

@@ -207,8 +207,10 @@ namespace BlockyHockey.Tests
                 game.Do("click QUALITY_SETTINGS_ENTER\nrun 10\nclick QUALITY_LOW");
                 Assert.True(game.PageOpen(P.QUALITY_SCREEN));
                 Assert.Equal("LOW", Engine.FindAll<TextMeshProUGUI>(false).First(t => t.name == "QualityText").text);
-                game.Do("click QUALITY_SETTINGS_LEAVE\nclick CREDITS_SCREEN_ENTER\nrun 10");
-                Assert.False(game.PageOpen(P.QUALITY_SCREEN));
+                game.Restart();
+                Assert.Equal(cMasterManager.eQualityCategory.LOW, game.Master.GetQualityCategory());
+                Assert.DoesNotContain(Engine.FindAll<cDisableOnQuality>(), d => d.gameObject.activeSelf);
+                game.Do("click SETTINGS_SCREEN_ENTER\nrun 10\nclick CREDITS_SCREEN_ENTER\nrun 10");
                 Assert.True(game.PageOpen(P.CREDITS_SCREEN));
                 game.Do("click CREDITS_SCREEN_LEAVE\nrun 10");
                 Assert.False(game.PageOpen(P.CREDITS_SCREEN));
@@ -223,8 +225,6 @@ namespace BlockyHockey.Tests
 
                 game.Restart();
                 Assert.True(game.Master.m_PlayerSave.GetSaveData().GetPlayerSetting(cSaveDataComponent_Player.ePlayerSettings.PLAYER_HAS_LIKED_FB_PAGE));
-                Assert.Equal(cMasterManager.eQualityCategory.LOW, game.Master.GetQualityCategory());
-                Assert.DoesNotContain(Engine.FindAll<cDisableOnQuality>(), d => d.gameObject.activeSelf);
                 Assert.DoesNotContain(cAudioManager.GetInstance().GetComponents<AudioSource>(), a => a.isPlaying);
                 game.Do("click SETTINGS_SCREEN_ENTER\nrun 10\nclick TOGGLE_SOUND_AND_SFX\nrun 2");
                 Assert.Equal("On", Label("TOGGLE_SOUND_AND_SFX"));

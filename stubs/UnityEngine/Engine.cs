@@ -8,7 +8,8 @@
 //   Engine.FrameCount, Engine.QuitRequested (Application.Quit)
 //   Engine.PressKey/ReleaseKey(KeyCode), MouseDown/MouseMove/MouseUp(Vector2)  seen by the next frame.
 //   Engine.SetApplicationPaused(bool)                         OnApplicationPause to active behaviours.
-//   Engine.Shutdown()                                         destroy everything, then PlayerPrefs.Save().
+//   Engine.Shutdown()                                         OnApplicationQuit to active behaviours, destroy everything,
+//                                                             then PlayerPrefs.Save().
 //   Engine.PrefabScope()                                      using-block: GameObjects made inside are prefab assets.
 //   Engine.FindAll<T>(includeInactive), Engine.GetRootObjects()  look around (live objects, no prefabs).
 //   SceneManager.RegisterScene(name, builder)                 builders create objects; Awake/OnEnable run after.
@@ -60,6 +61,7 @@ namespace UnityEngine
 
 		public static void Shutdown()
 		{
+			foreach ( Component c in s_Components.ToArray() ) if ( c is MonoBehaviour && c.m_EnableSent ) Send( c, "OnApplicationQuit" );
 			DestroyAll();
 			PlayerPrefs.Save();
 		}

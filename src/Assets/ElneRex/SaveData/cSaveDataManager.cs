@@ -28,6 +28,18 @@ namespace ElneRex.SaveData
 			m_bLoaded = true;
 		}
 
+		// Setters change the data without saving; a phone game saves when it goes to the background or quits.
+		void OnApplicationPause( bool paused )
+		{
+			if( paused )
+				SaveGame();
+		}
+
+		void OnApplicationQuit()
+		{
+			SaveGame();
+		}
+
 		public static cSaveDataManager GetInstance()
 		{
 			return m_sInstance;

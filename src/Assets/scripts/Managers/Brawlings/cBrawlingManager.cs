@@ -175,7 +175,7 @@ public class cBrawlingManager : UnityEngine.MonoBehaviour {
                     cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.BRAWLING_KNOCKOUT_2, 0.5f);
                     SetPlayerAnim(m_EnemyAnimation, eAnimStates.ANIM_STATE_LOST);
                     int keysOwned = 3 - cMasterManager.GetInstance().m_StoreManager.GetItemBalance("currency_keys");
-                    keysOwned = UnityEngine.Mathf.Min(keysOwned, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
+                    keysOwned = UnityEngine.Mathf.Clamp(keysOwned, 0, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
                     for (int i = 0; i < keysOwned; ++i) {
                         m_Keys[i].transform.parent.gameObject.SetActive(true);
                         m_Keys[i].AddForce(new UnityEngine.Vector3(0, 5, 0), UnityEngine.ForceMode.Impulse);
@@ -284,7 +284,7 @@ public class cBrawlingManager : UnityEngine.MonoBehaviour {
                         if (m_FightProgress >= 1.0f) {
                             cMasterManager.GetInstance().m_GameManager.StartState(cGameManager.eState.RESULTS_SCREEN_SUCCESS);
                             int keysOwned = 3 - cMasterManager.GetInstance().m_StoreManager.GetItemBalance("currency_keys");
-                            keysOwned = UnityEngine.Mathf.Min(keysOwned, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
+                            keysOwned = UnityEngine.Mathf.Clamp(keysOwned, 0, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
                             cMasterManager.GetInstance().m_StoreManager.GiveItemForFree("currency_keys", keysOwned, "Won a fight", false);
 
                             cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.KEYS_TICK_UP);
