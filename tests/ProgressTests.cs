@@ -332,16 +332,9 @@ namespace BlockyHockey.Tests
                 GiveKeys(game, 3);
                 game.Do("click LOCKER_SCREEN_ENTER\nrun 10\nclick DOOR_1\nclick DOOR_2\nclick DOOR_3");
                 // (the prize door is drawn from the engine's seeded random numbers: with seed 2 these three miss it)
-                if (characters.GetNumUnlockedCharacters() == owned)
-                {
-                    Assert.Equal(0, game.Master.m_StoreManager.GetItemBalance("currency_keys"));
-                    Assert.Equal(1, Stat(game, cSaveDataComponent_Player.eStats.LOCKER_GAMES_SINCE_WIN));
-                }
-                else
-                {
-                    Assert.Equal(0, Stat(game, cSaveDataComponent_Player.eStats.LOCKER_GAMES_SINCE_WIN));
-                    game.Do("click SHARE_CHARACTER_LEAVE\nrun 10");
-                }
+                Assert.Equal(owned, characters.GetNumUnlockedCharacters());
+                Assert.Equal(0, game.Master.m_StoreManager.GetItemBalance("currency_keys"));
+                Assert.Equal(1, Stat(game, cSaveDataComponent_Player.eStats.LOCKER_GAMES_SINCE_WIN));
                 Assert.Equal(1, Stat(game, cSaveDataComponent_Player.eStats.LOCKER_GAMES_PLAYED));
                 game.Do("click LOCKER_SCREEN_LEAVE\nrun 10");
 

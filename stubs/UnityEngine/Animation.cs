@@ -35,7 +35,6 @@ namespace UnityEngine
 		public AnimationClip clip { get; private set; }
 		public WrapMode wrapMode { get; set; }
 		public bool enabled { get; set; }
-		public float weight { get; set; }
 		public float time { get; set; }
 		public float speed { get; set; } = 1f;
 		public float length { get { return clip.length; } }
@@ -97,7 +96,6 @@ namespace UnityEngine
 			}
 			foreach ( AnimationState s in States ) if ( s != state ) Stop( s );
 			state.enabled = true;
-			state.weight = 1f;
 			return true;
 		}
 
@@ -105,14 +103,13 @@ namespace UnityEngine
 
 		static void Stop( AnimationState s ) { s.enabled = false; s.time = 0; }
 
-		// The fade is not modelled: the weight is set at once; blending to 0 stops the state.
+		// The fade is not modelled: the state plays at once; blending to 0 stops it.
 		public void Blend( string animation, float targetWeight, float fadeLength )
 		{
 			AnimationState state = State( animation );
 			if ( state == null ) return;
 			if ( targetWeight <= 0 ) { Stop( state ); return; }
 			state.enabled = true;
-			state.weight = targetWeight;
 		}
 
 		internal override void EngineEnable() { if ( m_PlayAutomatically && !isPlaying ) Play(); }

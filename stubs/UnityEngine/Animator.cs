@@ -12,10 +12,8 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		internal string m_Name;
 		internal float m_Time, m_Length;
 
-		public bool IsName( string name ) { return m_Name == name; }
 		public float normalizedTime { get { return m_Length > 0 ? m_Time / m_Length : 0; } }
 		public float length { get { return m_Length; } }
 	}
@@ -106,7 +104,7 @@ namespace UnityEngine
 		void Call( int what )
 		{
 			RuntimeAnimatorController.State s = m_Controller.m_States[ m_Current ];
-			AnimatorStateInfo info = new AnimatorStateInfo { m_Name = s.name, m_Time = m_Time, m_Length = s.length };
+			AnimatorStateInfo info = new AnimatorStateInfo { m_Time = m_Time, m_Length = s.length };
 			foreach ( StateMachineBehaviour b in m_Behaviours[ m_Current ] )
 			{
 				try

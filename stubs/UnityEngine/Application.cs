@@ -30,7 +30,6 @@ namespace UnityEngine
 
 		public static bool HasKey( string key ) { return s_Values.ContainsKey( key ); }
 		public static void DeleteAll() { s_Values.Clear(); }
-		public static void DeleteKey( string key ) { s_Values.Remove( key ); }
 		public static void SetInt( string key, int value ) { s_Values[ key ] = value; }
 		public static void SetFloat( string key, float value ) { s_Values[ key ] = value; }
 		public static void SetString( string key, string value ) { s_Values[ key ] = value ?? ""; }
@@ -68,41 +67,25 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		internal static Resolution s_Requested;
-
 		public static int width { get { return 640; } }
 		public static int height { get { return 1136; } }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 
-		// Recorded only: the stand-in screen keeps its size.
-		public static void SetResolution( int width, int height, bool fullscreen ) { s_Requested = new Resolution { width = width, height = height }; }
-
-		internal static void Reset() { s_Requested = currentResolution; }
+		// The stand-in screen keeps its size.
+		public static void SetResolution( int width, int height, bool fullscreen ) { }
 	}
 
 	public static class QualitySettings
 	{
-		static int s_Level = 5;
-
-		public static int GetQualityLevel() { return s_Level; }
-		public static void SetQualityLevel( int index, bool applyExpensiveChanges ) { s_Level = Mathf.Clamp( index, 0, 5 ); }
-
-		internal static void Reset() { s_Level = 5; }
+		// Nothing is drawn: the level changes nothing here.
+		public static void SetQualityLevel( int index, bool applyExpensiveChanges ) { }
 	}
 
 	public struct LayerMask
 	{
 		public static int NameToLayer( string layerName )
 		{
-			switch ( layerName )
-			{
-				case "Default": return 0;
-				case "TransparentFX": return 1;
-				case "Ignore Raycast": return 2;
-				case "Water": return 4;
-				case "UI": return 5;
-				default: return -1;
-			}
+			return layerName == "UI" ? 5 : -1;
 		}
 	}
 }

@@ -11,7 +11,7 @@
 //   Engine.Shutdown()                                         OnApplicationQuit to active behaviours, destroy everything,
 //                                                             then PlayerPrefs.Save().
 //   Engine.PrefabScope()                                      using-block: GameObjects made inside are prefab assets.
-//   Engine.FindAll<T>(includeInactive), Engine.GetRootObjects()  look around (live objects, no prefabs).
+//   Engine.FindAll<T>(includeInactive)                        look around (live objects, no prefabs).
 //   SceneManager.RegisterScene(name, builder)                 builders create objects; Awake/OnEnable run after.
 using System;
 using System.Collections;
@@ -52,9 +52,7 @@ namespace UnityEngine
 			Input.Reset();
 			Physics.Reset();
 			SceneManager.Reset();
-			Screen.Reset();
 			Application.Reset( persistentDataPath );
-			QualitySettings.Reset();
 			Random.s_Rng = new System.Random( seed );
 			PlayerPrefs.Load();
 		}
@@ -136,11 +134,6 @@ namespace UnityEngine
 				if ( c is T t && !c.m_Destroyed && ( includeInactive || c.m_GameObject.activeInHierarchy ) ) list.Add( t );
 			}
 			return list;
-		}
-
-		public static List<GameObject> GetRootObjects()
-		{
-			return s_Objects.FindAll( go => !go.m_Destroyed && go.m_Transform.m_Parent == null );
 		}
 
 		// ---- objects and lifecycle ----

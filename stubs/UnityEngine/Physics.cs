@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: plain physics (Rigidbody, box/sphere/capsule colliders as world boxes, trigger and collision messages).
+// Stand-in for the Unity engine: plain physics (Rigidbody, box/sphere colliders as world boxes, trigger and collision messages).
 using System;
 using System.Collections.Generic;
 
@@ -102,23 +102,6 @@ namespace UnityEngine
 
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 		internal override Vector3 LocalExtents( Vector3 s ) { float r = m_Radius * Math.Max( s.x, Math.Max( s.y, s.z ) ); return new Vector3( r, r, r ); }
-	}
-
-	public sealed class CapsuleCollider : Collider
-	{
-		[SerializeField] float m_Radius = 0.5f, m_Height = 2f;
-		[SerializeField] int m_Direction = 1;
-
-		public float radius { get { return m_Radius; } set { m_Radius = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
-		public int direction { get { return m_Direction; } set { m_Direction = value; } }
-
-		internal override Vector3 LocalExtents( Vector3 s )
-		{
-			Vector3 e = new Vector3( m_Radius, m_Radius, m_Radius );
-			e[ m_Direction ] = Math.Max( m_Height * 0.5f, m_Radius );
-			return Vector3.Scale( e, s );
-		}
 	}
 
 	public class Collision

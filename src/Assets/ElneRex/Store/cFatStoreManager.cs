@@ -27,11 +27,6 @@ namespace ElneRex.Store
 
 		void Awake()
 		{
-			if (m_Instance != null && m_Instance != this)
-			{
-				Destroy(gameObject);
-				return;
-			}
 			m_Instance = this;
 			DontDestroyOnLoad(gameObject);
 
@@ -43,10 +38,6 @@ namespace ElneRex.Store
 
 		void OnDestroy()
 		{
-			if (m_Instance != this)
-			{
-				return;
-			}
 			StoreEvents.OnItemPurchased -= onItemPurchased;
 			StoreEvents.OnMarketPurchaseCancelled -= onMarketPurchaseCancelled;
 			StoreEvents.OnUnexpectedStoreError -= onUnexpectedStoreError;
