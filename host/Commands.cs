@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,7 +13,7 @@ namespace BlockyHockey.Host
     {
         public const string Help =
             "commands: run N (frames) | wait S (seconds) | key left|right|up|down|space|escape | tap X Y | swipe X1 Y1 X2 Y2 |\n" +
-            "          click NAME (a button on screen) | buttons | state | pause | resume | quit";
+            "          click NAME (a button on screen) | buttons | state | look | pause | resume | quit";
 
         // Runs one command line; false when the game has ended (quit typed or Application.Quit).
         public static bool Execute(string line)
@@ -32,6 +33,7 @@ namespace BlockyHockey.Host
                 case "click": Click(w[1]); break;
                 case "buttons": Console.WriteLine("buttons: " + string.Join(" ", OnScreenButtons().Select(b => b.name))); break;
                 case "state": Console.WriteLine(State()); break;
+                case "look": Look(); break;
                 case "pause": Engine.SetApplicationPaused(true); break;
                 case "resume": Engine.SetApplicationPaused(false); break;
                 case "quit": return false;
@@ -96,6 +98,55 @@ namespace BlockyHockey.Host
             }
             button.onClick.Invoke();
             Engine.Step();
+        }
+
+        // What the screen shows, as a renderer sees it: texts, what lies ahead in a run, the shot, the camera.
+        static void Look()
+        {
+            Console.WriteLine("texts: " + string.Join(" | ", Engine.FindAll<TMP_Text>(false)
+                .Where(t => t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text)).Select(t => t.name + ": " + t.text.Replace("\n", " "))));
+            cMasterManager master = cMasterManager.GetInstance();
+            if (master == null || master.m_GameManager == null)
+            {
+                return;
+            }
+            Transform skater = master.m_CharacterManager.m_CharacterController.transform;
+            float laneWidth = master.m_CharacterManager.m_CharacterController.m_fDistanceBetweenLanes;
+            Func<Vector3, string> lane = p => ((cFieldManager.eLane)Mathf.Clamp((int)Math.Round(p.x / laneWidth) + 2, 0, 4)).ToString();
+            IEnumerable<Transform> pickups = master.m_PickupsManager.transform.Cast<Transform>().Where(t => t.gameObject.activeInHierarchy);
+            Func<Component, string> at = c => string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.0}, {2:0.0}, {3:0.0})", Name(c), c.transform.position.x, c.transform.position.y, c.transform.position.z);
+            if (master.m_GameManager.m_State == cGameManager.eState.RUNNING)
+            {
+                GameObject lit = master.m_LaneHighlightManager.m_HighlightObject;
+                IEnumerable<Transform> things = Engine.FindAll<cObstacle>(false).Select(o => o.transform).Concat(pickups);
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "ahead: lit lane {0}, charge {1:0.00}; ", lit.activeInHierarchy ? lane(lit.transform.position) : "none",
+                    master.m_LaneHighlightManager.m_fChargeBar.fillAmount) + string.Join(", ", things
+                    .Select(t => new { t, d = t.position.z - skater.position.z }).Where(x => x.d > -1f && x.d < 40f).OrderBy(x => x.d)
+                    .Select(x => string.Format(CultureInfo.InvariantCulture, "{0} {1} {2:0.0} m", Name(x.t), lane(x.t.position), x.d))));
+            }
+            cShootingArrow arrow = master.m_ShootingManager.m_ShootingArrow;
+            if (master.m_GameManager.m_State == cGameManager.eState.SHOOTING && arrow != null)
+            {
+                Vector3 aim = arrow.m_EndPoint.position - arrow.m_StartPoint.position;
+                Transform key = pickups.FirstOrDefault(t => t.name.StartsWith("PickupKey"));
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "shot: {0}{1} angle {2:0.0}, power {3:0.00}; ", at(arrow), arrow.gameObject.activeInHierarchy ? "" : " (hidden)",
+                    Math.Atan2(aim.x, aim.z) * 180 / Math.PI, arrow.m_ArrowRenderer.sharedMaterial.GetFloat("_Gradient")) + string.Join("; ",
+                    Engine.FindAll<cGoalkeeper>(false).Select(at).Concat(Engine.FindAll<cDefender>(false).Select(at))) + (key != null ? "; " + at(key) + string.Format(CultureInfo.InvariantCulture,
+                    " at angle {0:0.0}", Math.Atan2(key.position.x - arrow.m_StartPoint.position.x, key.position.z - arrow.m_StartPoint.position.z) * 180 / Math.PI) : ""));
+            }
+            Camera camera = Camera.main;
+            if (camera != null)
+            {
+                Vector3 p = camera.transform.position - skater.position;
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "camera: ({0:0.00}, {1:0.00}, {2:0.00}) from the skater, {3}", p.x, p.y, p.z, camera.orthographic ? "orthographic" : "perspective"));
+            }
+        }
+
+        static string Name(Component c)
+        {
+            Transform t = c.transform;
+            while (t.parent != null && !t.name.EndsWith("(Clone)")) t = t.parent;
+            return (t.name.EndsWith("(Clone)") ? t : c.transform).name.Replace("(Clone)", "");
         }
 
         public static string State()

@@ -247,10 +247,12 @@ namespace BlockyHockey.Host
             manager.m_LightForRunning = Kit.Go("RunningLight", field.transform).AddComponent<Light>();
         }
 
-        // The camera rig (cCameraManager, its pan clips) with the main camera and its shake below it.
+        // The camera rig (cCameraManager, its pan clips) with the main camera and its shake below it, placed where the game
+        // attaches it (cCharacterManager's default camera position, the overhead angle): cCameraShake keeps its Awake position.
         static void BuildCamera()
         {
-            GameObject rig = Kit.Go("CameraRig");
+            GameObject rig = Kit.Go("CameraRig", null, new Vector3(1.75f, 7.5f, 0f));
+            rig.transform.localEulerAngles = new Vector3(40f, 345f, 0f);
             cCameraManager manager = rig.AddComponent<cCameraManager>();
             manager.m_Animations = Kit.Clips(rig, false, "Celebration_Camera_Pan:3", "missed_Camera_Pan:3", "Brawl_Intro:2");
             manager.m_CameraPositionWhenBrawling = new Vector3(0f, 3f, -7f);

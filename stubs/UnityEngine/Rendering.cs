@@ -29,6 +29,7 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 
 		public void SetFloat( string name, float value ) { m_Properties[ name ] = value; }
+		public float GetFloat( string name ) { return m_Properties.TryGetValue( name, out object v ) && v is float f ? f : 0f; }
 		public void SetColor( string name, Color value ) { m_Properties[ name ] = value; }
 	}
 
