@@ -127,12 +127,12 @@ namespace BlockyHockey.Host
             cShootingArrow arrow = master.m_ShootingManager.m_ShootingArrow;
             if (master.m_GameManager.m_State == cGameManager.eState.SHOOTING && arrow != null)
             {
-                Vector3 aim = arrow.m_EndPoint.position - arrow.m_StartPoint.position;
+                Func<Vector3, double> bearing = v => Math.Atan2(v.x - arrow.m_StartPoint.position.x, v.z - arrow.m_StartPoint.position.z) * 180 / Math.PI;
                 Transform key = pickups.FirstOrDefault(t => t.name.StartsWith("PickupKey"));
                 Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "shot: {0}{1} angle {2:0.0}, power {3:0.00}; ", at(arrow), arrow.gameObject.activeInHierarchy ? "" : " (hidden)",
-                    Math.Atan2(aim.x, aim.z) * 180 / Math.PI, arrow.m_ArrowRenderer.sharedMaterial.GetFloat("_Gradient")) + string.Join("; ",
+                    bearing(arrow.m_EndPoint.position), arrow.m_ArrowRenderer.sharedMaterial.GetFloat("_Gradient")) + string.Join("; ",
                     Engine.FindAll<cGoalkeeper>(false).Select(at).Concat(Engine.FindAll<cDefender>(false).Select(at))) + (key != null ? "; " + at(key) + string.Format(CultureInfo.InvariantCulture,
-                    " at angle {0:0.0}", Math.Atan2(key.position.x - arrow.m_StartPoint.position.x, key.position.z - arrow.m_StartPoint.position.z) * 180 / Math.PI) : ""));
+                    " at angle {0:0.0}", bearing(key.position)) : ""));
             }
             Camera camera = Camera.main;
             if (camera != null)

@@ -92,6 +92,14 @@ namespace BlockyHockey.Tests
             Player.SetTutorialActive(false);
         }
 
+        // Keys from the settings page's debug button (cGiveKeys, one a press).
+        public void GiveKeys(int keys)
+        {
+            Do("click SETTINGS_SCREEN_ENTER\nrun 10");
+            for (int i = 0; i < keys; i++) Do("click GIVE_KEYS");
+            Do("click SETTINGS_SCREEN_LEAVE\nrun 10");
+        }
+
         // Taps the middle of the title screen and waits until the skater runs.
         public void StartRun()
         {

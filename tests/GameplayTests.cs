@@ -142,7 +142,7 @@ namespace BlockyHockey.Tests
             using (GameSession game = new GameSession())
             {
                 game.SkipTutorials();
-                game.Master.m_StoreManager.GiveItemForFree("currency_keys", 4, "Free Gift Reward");
+                game.GiveKeys(4);
                 int smashed = SkateOnFire(game);
                 Assert.Equal(cCharacterController.eState.TOUCHDOWN, game.Player.GetState());
                 Assert.True(game.Player.IsOnfire());

@@ -276,13 +276,6 @@ namespace BlockyHockey.Tests
             }
         }
 
-        static void GiveKeys(GameSession game, int keys)
-        {
-            game.Do("click SETTINGS_SCREEN_ENTER\nrun 10");
-            for (int i = 0; i < keys; i++) game.Do("click GIVE_KEYS");
-            game.Do("click SETTINGS_SCREEN_LEAVE\nrun 10");
-        }
-
         static int Stat(GameSession game, cSaveDataComponent_Player.eStats stat)
         {
             return game.SavedStat(stat) + game.RunStat(stat);
@@ -297,10 +290,10 @@ namespace BlockyHockey.Tests
                 int owned = characters.GetNumUnlockedCharacters();
 
                 // Fewer than three keys: the locker stays shut.
-                GiveKeys(game, 2);
+                game.GiveKeys(2);
                 game.Do("click LOCKER_SCREEN_ENTER\nrun 10");
                 Assert.False(game.PageOpen(P.LOCKER_SCREEN));
-                GiveKeys(game, 1);
+                game.GiveKeys(1);
                 game.Do("click LOCKER_SCREEN_ENTER\nrun 10");
                 Assert.Equal(S.LOCKER_SCREEN_DISPLAY_TITLE_SCREEN, game.State);
                 Assert.Contains("DOOR_9", game.Do("buttons"));
@@ -329,7 +322,7 @@ namespace BlockyHockey.Tests
             {
                 cCharacterManager characters = game.Master.m_CharacterManager;
                 int owned = characters.GetNumUnlockedCharacters();
-                GiveKeys(game, 3);
+                game.GiveKeys(3);
                 game.Do("click LOCKER_SCREEN_ENTER\nrun 10\nclick DOOR_1\nclick DOOR_2\nclick DOOR_3");
                 // (the prize door is drawn from the engine's seeded random numbers: with seed 2 these three miss it)
                 Assert.Equal(owned, characters.GetNumUnlockedCharacters());
@@ -341,7 +334,7 @@ namespace BlockyHockey.Tests
                 // Five lost games in a row: the next one is won with its first door.
                 game.Master.m_PlayerSave.SetRunStat(cSaveDataComponent_Player.eStats.LOCKER_GAMES_SINCE_WIN, 5);
                 owned = characters.GetNumUnlockedCharacters();
-                GiveKeys(game, 3);
+                game.GiveKeys(3);
                 game.Do("click LOCKER_SCREEN_ENTER\nrun 10\nclick DOOR_9");
                 Assert.Equal(owned + 1, characters.GetNumUnlockedCharacters());
                 Assert.Equal(0, Stat(game, cSaveDataComponent_Player.eStats.LOCKER_GAMES_SINCE_WIN));

@@ -59,7 +59,7 @@ namespace UnityEngine
 
 		public static void Shutdown()
 		{
-			foreach ( Component c in s_Components.ToArray() ) if ( c is MonoBehaviour && c.m_EnableSent ) Send( c, "OnApplicationQuit" );
+			SendToEnabled( "OnApplicationQuit", null );
 			DestroyAll();
 			PlayerPrefs.Save();
 		}
@@ -115,7 +115,7 @@ namespace UnityEngine
 
 		public static void SetApplicationPaused( bool paused )
 		{
-			foreach ( Component c in s_Components.ToArray() ) if ( c is MonoBehaviour && c.m_EnableSent ) Send( c, "OnApplicationPause", paused );
+			SendToEnabled( "OnApplicationPause", paused );
 		}
 
 		public static IDisposable PrefabScope() { s_PrefabDepth++; return new Scope(); }
@@ -337,6 +337,11 @@ namespace UnityEngine
 			try { return m.Invoke( target, hasArg ? new object[] { arg } : null ); }
 			catch ( TargetInvocationException e ) { Debug.LogException( e.InnerException ); }
 			return null;
+		}
+
+		static void SendToEnabled( string message, object arg )
+		{
+			foreach ( Component c in s_Components.ToArray() ) if ( c is MonoBehaviour && c.m_EnableSent ) Send( c, message, arg );
 		}
 
 		static void SendToStarted( string message )
