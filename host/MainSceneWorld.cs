@@ -165,7 +165,6 @@ namespace BlockyHockey.Host
             // Hidden but serialized: Unity gives them empty items before the manager's Start picks real ones.
             characters.m_EquippedCharacter = EmptyCharacter();
             characters.m_EnemyCharacter = EmptyCharacter();
-            characters.force_enemy_team_soomlaID = ""; // the cheat's inspector value: off (no team forced)
 
             BuildShooting(keeper);
             BuildBrawling(keeper, playerModel);

@@ -81,9 +81,12 @@ namespace BlockyHockey.Tests
                 Assert.All(Engine.FindAll<cDefender>(false), d => Assert.Contains(setup.m_Defender, s => s.m_DefenderPosition.z == d.transform.localPosition.z
                     && Math.Abs(s.m_DefenderPosition.x - d.transform.localPosition.x) <= s.m_fMovementRange + 0.01f));
                 int score = game.RunStat(Stat.PLAYER_SCORE);
-                Vector3 key = Engine.FindAll<cKeyCollider>()[0].transform.position;
+                cKeyCollider keyCollider = Engine.FindAll<cKeyCollider>()[0];
+                Vector3 key = keyCollider.transform.position;
+                float smallest = 1f; // the key grows, shrinks and flies to the corner; its scale stays positive
                 Shoot(game, KeyPower(game, key), key);
-                game.RunUntil(() => game.State != State.SHOOTING, 300, "result");
+                game.RunUntil(() => { smallest = Math.Min(smallest, keyCollider.m_PickupKey.localScale.x); return game.State != State.SHOOTING; }, 300, "result");
+                Assert.True(smallest > 0f);
                 Assert.Equal(State.RESULTS_SCREEN_SUCCESS, game.State);
                 Assert.Equal(1, game.RunStat(Stat.GOALS));
                 Assert.Equal(score + 7, game.RunStat(Stat.PLAYER_SCORE));

@@ -24,11 +24,15 @@ namespace BlockyHockey.Tests
             using (GameSession game = new GameSession())
             {
                 game.SkipTutorials();
+                game.Restart(); // the rows of a plain run, not the tutorial's
+                game.Master.m_DifficultyManager.m_EasyDifficultySettings.m_NumberOfTeamDefenders = 0; // the first rows: attackers only
                 game.StartRun();
                 float distance = game.Distance;
                 game.Do("run 5");
                 Assert.True(game.Distance > distance);
                 Assert.True(game.PageOpen(cPage.ePage.GAME_TEXT));
+                game.Do("wait 1");
+                Assert.DoesNotContain(Engine.FindAll<cObstacle>(false), o => o.m_Type == cObstacle.eType.TEAM_BLOCKER && o.m_Parent.gameObject.activeInHierarchy);
             }
         }
 

@@ -84,7 +84,10 @@ public class cAnalyticsManager : MonoBehaviour
         cFatStoreManager.OnGiveCurrencyForFree -= GiveCurrencyForFree;
         cFatStoreManager.OnGiveItemForFree -= GiveItemForFree;
 
-        EndSession();
+        if (m_Instance == this)
+        {
+            EndSession();
+        }
     }
 
     private void onMarketPurchaseStarted(PurchasableVirtualItem pvi)

@@ -66,6 +66,7 @@ public class cDefender : MonoBehaviour
 	            m_CharacterInstance.gameObject.SetActive( false );
 	        }
 	        m_CharacterColours.gameObject.SetActive( true );
+	        m_Animation = m_HockeyPlayerInstance.GetComponentInChildren<Animation>();
 	    }
 
 		m_fTimer = 0.0f;

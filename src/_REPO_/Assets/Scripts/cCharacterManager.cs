@@ -73,7 +73,7 @@ public class cCharacterManager : MonoBehaviour
     #endregion
 
     #region Cheats
-    public string force_enemy_team_soomlaID = "character_anaheim";
+    public string force_enemy_team_soomlaID = "";
     #endregion
 
     #region Set up

@@ -228,7 +228,7 @@ public class cBrawlingManager : UnityEngine.MonoBehaviour {
                     m_FightProgress -= UnityEngine.Time.deltaTime * m_AwayFighterAmount;
                 if(cMasterManager.GetInstance().m_InputManager.IsPressed())
                     m_FightProgress += UnityEngine.Time.deltaTime * m_HomeFighterAmount;
-                UnityEngine.Mathf.Clamp(m_FightProgress, 0, 1);
+                m_FightProgress = UnityEngine.Mathf.Clamp(m_FightProgress, 0, 1);
                 m_HomeBar.fillAmount = this.m_FightProgress;
                 m_AwayBar.fillAmount = 1 - this.m_FightProgress;
                 float x = m_HomeBar.rectTransform.sizeDelta.x * m_HomeBar.fillAmount;

@@ -38,6 +38,9 @@ public class cCameraManager : UnityEngine.MonoBehaviour {
     }
 
     void Start () {
+        if (cMasterManager.GetInstance() == null) {
+            return;
+        }
         cMasterManager.GetInstance().m_CharacterManager.AttachCamera(true, false);
     }
 
