@@ -279,15 +279,15 @@ public class cCharacterManager : MonoBehaviour
         bool AchievementProgress = false;
         if (m_NumUnlockedCharacters >= 50)
         {
-            AchievementProgress = cMasterManager.GetInstance().m_Achievements.SetAchievementProgress(ElneRex.SaveData.cSaveDataComponent_Achievements.cAchievements.eAchievements.UNLOCK_50_CHARACTERS, 1.0f, false);
+            AchievementProgress |= cMasterManager.GetInstance().m_Achievements.SetAchievementProgress(ElneRex.SaveData.cSaveDataComponent_Achievements.cAchievements.eAchievements.UNLOCK_50_CHARACTERS, 1.0f, false);
         }
-        else if (m_NumUnlockedCharacters >= 25)
+        if (m_NumUnlockedCharacters >= 25)
         {
-            AchievementProgress = cMasterManager.GetInstance().m_Achievements.SetAchievementProgress(ElneRex.SaveData.cSaveDataComponent_Achievements.cAchievements.eAchievements.UNLOCK_25_CHARACTERS, 1.0f, false);
+            AchievementProgress |= cMasterManager.GetInstance().m_Achievements.SetAchievementProgress(ElneRex.SaveData.cSaveDataComponent_Achievements.cAchievements.eAchievements.UNLOCK_25_CHARACTERS, 1.0f, false);
         }
-        else if (m_NumUnlockedCharacters >= 10)
+        if (m_NumUnlockedCharacters >= 10)
         {
-            AchievementProgress = cMasterManager.GetInstance().m_Achievements.SetAchievementProgress(ElneRex.SaveData.cSaveDataComponent_Achievements.cAchievements.eAchievements.UNLOCK_10_CHARACTERS, 1.0f, false);
+            AchievementProgress |= cMasterManager.GetInstance().m_Achievements.SetAchievementProgress(ElneRex.SaveData.cSaveDataComponent_Achievements.cAchievements.eAchievements.UNLOCK_10_CHARACTERS, 1.0f, false);
         }
 
         if (AchievementProgress)
