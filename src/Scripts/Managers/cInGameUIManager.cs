@@ -19,6 +19,11 @@ public class cInGameUIManager : MonoBehaviour
 
     void Start()
     {
+        if (cMasterManager.GetInstance() == null)
+        {
+            return;
+        }
+
         cShootingManager shootingManager = cMasterManager.GetInstance().m_ShootingManager;
         shootingManager.RegisterKeyUIObject(m_ShootingUI);
         shootingManager.RegisterFireUIObject(m_RunningUI);
