@@ -7,7 +7,7 @@ using State = cGameManager.eState;
 
 namespace BlockyHockey.Tests
 {
-    // Jobs 5-11 of JOBS.md: helmets, the goal end, shooting, on fire, brawls, the next run, a retry.
+    // Helmets, the goal end, shooting, on fire, brawls, the next run, a retry.
     public class GameplayTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using S = cGameManager.eState;
 
 namespace BlockyHockey.Tests
 {
-    // Jobs 16-20 of JOBS.md: character select, purchase offers, new character and shares, rink select, settings.
+    // Character select, purchase offers, new character and shares, rink select, settings.
     // Characters are owned the game's free way (GiveCharacterForFree, as the Blocky Bowl and the locker do).
     public class MenuTests
     {

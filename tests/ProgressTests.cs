@@ -10,7 +10,7 @@ using T = cTutorialManager.eTutorialIndex;
 
 namespace BlockyHockey.Tests
 {
-    // Jobs 12-15 of JOBS.md: tutorials, trophies and the Blocky Bowl, the free gift, the locker.
+    // Tutorials, trophies and the Blocky Bowl, the free gift, the locker.
     public class ProgressTests
     {
         static bool Done(GameSession game, T tutorial)
@@ -56,7 +56,7 @@ namespace BlockyHockey.Tests
                 int step = clear[mine] < 9f ? (mine == 0 ? 1 : mine == 4 ? -1 : clear[mine - 1] > clear[mine + 1] ? -1 : 1) : Math.Sign(want - mine);
                 if (step != 0 && clear[mine + step] < 5f) step = 0;
                 game.Do(step > 0 ? "key right" : step < 0 ? "key left" : "run 1");
-                return game.State != S.RUNNING || game.Master.m_TrophyManager.WasTrophyColletedDuringRun();
+                return game.State != S.RUNNING || game.Master.m_TrophyManager.WasTrophyCollectedDuringRun();
             }, 3000, "trophy or end of run");
             return placed;
         }
@@ -114,9 +114,9 @@ namespace BlockyHockey.Tests
                 game.Do("tap 320 568");
                 game.RunUntil(() => onFire.m_Contents.activeSelf && game.Player.GetState() == cCharacterController.eState.TUTORIAL_MOVE, 900, "on-fire tutorial");
                 game.Do("key left");
-                game.RunUntil(() => tutorials.GetOnFireTutoriaState() == cTutorialManager.eOnFireTutorialState.TAP_SAW_POWERBAR, 300, "power bar");
+                game.RunUntil(() => tutorials.GetOnFireTutorialState() == cTutorialManager.eOnFireTutorialState.TAP_SAW_POWERBAR, 300, "power bar");
                 game.Do("tap 320 568");
-                game.RunUntil(() => tutorials.GetOnFireTutoriaState() == cTutorialManager.eOnFireTutorialState.TAP_BEGIN_SMASHING, 600, "on fire");
+                game.RunUntil(() => tutorials.GetOnFireTutorialState() == cTutorialManager.eOnFireTutorialState.TAP_BEGIN_SMASHING, 600, "on fire");
                 game.Do("tap 320 568");
                 Assert.True(Done(game, T.ONFIRE));
                 Assert.False(onFire.m_SmashDefendersText.gameObject.activeInHierarchy);
@@ -165,7 +165,7 @@ namespace BlockyHockey.Tests
 
                 // After them: the trophy is placed (again after a miss), collected, saved for day 1 and shown in the Blocky Bowl.
                 PassInitialDelay();
-                for (int run = 0; run < 5 && !game.Master.m_TrophyManager.WasTrophyColletedDuringRun(); run++)
+                for (int run = 0; run < 5 && !game.Master.m_TrophyManager.WasTrophyCollectedDuringRun(); run++)
                 {
                     if (run > 0) ToTitle(game, "click RESULTS_RESTART");
                     game.StartRun();

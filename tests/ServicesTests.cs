@@ -10,7 +10,7 @@ using S = cGameManager.eState;
 
 namespace BlockyHockey.Tests
 {
-    // Jobs 21-29 of JOBS.md: rate me, notifications, the studio message, the ads break, remote tweaks, saved progress,
+    // Rate me, notifications, the studio message, the ads break, remote tweaks, saved progress,
     // the back key, analytics, reset data.
     public class ServicesTests
     {

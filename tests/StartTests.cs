@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BlockyHockey.Tests
 {
-    // Jobs 1-4 of JOBS.md: launch, start a run, change lanes, tackled.
+    // Launch, start a run, change lanes, tackled.
     public class StartTests
     {
         [Fact]

@@ -152,7 +152,7 @@ public class cButton : MonoBehaviour, IUIBackButtonListener
 			cMasterManager.GetInstance().m_PlayerSave.IncreaseRunStat(cSaveDataComponent_Player.eStats.RETRIES, 1);
 			AdFrameworkInterface.GetInstance().ResetInterstitialShownCounter("StageComplete", true);
 
-			if (cMasterManager.GetInstance().m_TrophyManager.WasTrophyColletedDuringRun() || 
+			if (cMasterManager.GetInstance().m_TrophyManager.WasTrophyCollectedDuringRun() || 
 			    (cMasterManager.GetInstance().m_TrophyManager.HasCollectedAllTrophies() && 
 			 			cMasterManager.GetInstance().m_PlayerSave.GetSaveData().GetDailyPlayTrophiesDay() != 3) )
 			{

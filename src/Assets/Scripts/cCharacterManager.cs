@@ -69,7 +69,7 @@ public class cCharacterManager : MonoBehaviour
     private bool m_bDifferentCharacterSelected = true;
     private cShuffleBag<int> m_AvailableTeams = new cShuffleBag<int>();
     private bool m_WaitingForPurchaseToComplete;
-    private bool m_BlockInsterstitalOnClose;
+    private bool m_BlockInterstitialOnClose;
     #endregion
 
     #region Cheats
@@ -619,7 +619,7 @@ public class cCharacterManager : MonoBehaviour
         {
             if (cMasterManager.GetInstance().m_UIMAnager.IsPageActive(cPage.ePage.CHARACTER_SELECT) == true)
             {
-                m_BlockInsterstitalOnClose = true;
+                m_BlockInterstitialOnClose = true;
             }
         }
 
@@ -675,15 +675,15 @@ public class cCharacterManager : MonoBehaviour
 
     public void EnterCharacterScreen()
     {
-        m_BlockInsterstitalOnClose = false;
+        m_BlockInterstitialOnClose = false;
         m_bDifferentCharacterSelected = false;
     }
 
     public void ShowInterstitalOnExitCharacterSelectScreen()
     {
-        if (m_BlockInsterstitalOnClose == true)
+        if (m_BlockInterstitialOnClose == true)
         {
-            m_BlockInsterstitalOnClose = false;
+            m_BlockInterstitialOnClose = false;
             return;
         }
 

@@ -18,7 +18,7 @@ public class cIngameSound : MonoBehaviour {
 
 	public bool m_bAutoPlay = true;
 
-	public AudioClip[] m_AvailableSounds = new AudioClip[2];
+	public AudioClip[] m_AvailableSounds = new AudioClip[(int)eSound.COUNT];
 
 	void Start () {
 		m_AudioManager = cAudioManager.GetInstance();

@@ -62,14 +62,14 @@ public class cObstacleNumbersManager : MonoBehaviour
 	public Renderer GetRandomKickerNumber()
     {
 		int		index = Random.Range( 0, m_RandomKickerNumbers.Count );
-		Renderer	x = m_RandomKickerNumbers[ index ];
+		Renderer	numberRenderer = m_RandomKickerNumbers[ index ];
 		m_RandomKickerNumbers.RemoveAt( index );
         
-        x.SetPropertyBlock(m_BlueNumbers);
+        numberRenderer.SetPropertyBlock(m_BlueNumbers);
 
-		x.gameObject.SetActive( true );
+		numberRenderer.gameObject.SetActive( true );
 
-		return x;
+		return numberRenderer;
 	}
 
     public void GiveKickerNumberBack( Renderer numberRenderer )
@@ -83,21 +83,21 @@ public class cObstacleNumbersManager : MonoBehaviour
 	public Renderer GetRandomNumber( bool bEnemy = false )
     {
 		int		index = Random.Range( 0, m_RandomNumbers.Count );
-		Renderer	x = m_RandomNumbers[ index ];
+		Renderer	numberRenderer = m_RandomNumbers[ index ];
 		m_RandomNumbers.RemoveAt( index );
         
         if( bEnemy )
         {
-            x.SetPropertyBlock(m_BlueNumbers);
+            numberRenderer.SetPropertyBlock(m_BlueNumbers);
         }
         else
         {
-            x.SetPropertyBlock(m_WhiteNumbers);
+            numberRenderer.SetPropertyBlock(m_WhiteNumbers);
         }
 
-		x.gameObject.SetActive( true );
+		numberRenderer.gameObject.SetActive( true );
 
-		return x;
+		return numberRenderer;
 	}
 
 	public void GiveNumberBack( Renderer numberRenderer )

@@ -125,7 +125,7 @@ public class cAnalyticsManager : MonoBehaviour
         {
             currencyId = (pvi as VirtualCurrencyPack).CurrencyItemId;
             currencyQuantity = (pvi as VirtualCurrencyPack).CurrencyAmount;
-            RecievedCurrency(currencyId, currencyQuantity, "In-App Purchase");
+            ReceivedCurrency(currencyId, currencyQuantity, "In-App Purchase");
         }
 
         string category = "Unknown";
@@ -184,7 +184,7 @@ public class cAnalyticsManager : MonoBehaviour
             LogEvent("Free IG Item", new string[] { "Type", productId, productId, itemName, "Reason", why });
     }
 
-    private void RecievedCurrency(string currencyId, int amount, string why)
+    private void ReceivedCurrency(string currencyId, int amount, string why)
     {
         string currencyName = "Recieved IGC - " + currencyId;
 
@@ -203,7 +203,7 @@ public class cAnalyticsManager : MonoBehaviour
                 "Type", why,
             });
 
-        RecievedCurrency(currencyId, amount, why);
+        ReceivedCurrency(currencyId, amount, why);
     }
 
     private void onItemPurchased(PurchasableVirtualItem pvi, string payload)

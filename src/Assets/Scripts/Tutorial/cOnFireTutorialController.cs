@@ -23,7 +23,7 @@ public class cOnFireTutorialController : MonoBehaviour
 
     public void UpdateScreen()
     {
-        m_State = cMasterManager.GetInstance().m_TutorialManager.GetOnFireTutoriaState();
+        m_State = cMasterManager.GetInstance().m_TutorialManager.GetOnFireTutorialState();
 		if (cMasterManager.GetInstance().m_PlayerSave.GetSaveData().GetHasCompletedTutorial((int)cTutorialManager.eTutorialIndex.ONFIRE))
 		{
 			m_Contents.SetActive(false);

@@ -174,9 +174,9 @@ public class cBrawlingManager : UnityEngine.MonoBehaviour {
                     cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.LOCKER_CLOSING, 0.4f);
                     cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.BRAWLING_KNOCKOUT_2, 0.5f);
                     SetPlayerAnim(m_EnemyAnimation, eAnimStates.ANIM_STATE_LOST);
-                    int keysOwned = 3 - cMasterManager.GetInstance().m_StoreManager.GetItemBalance("currency_keys");
-                    keysOwned = UnityEngine.Mathf.Clamp(keysOwned, 0, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
-                    for (int i = 0; i < keysOwned; ++i) {
+                    int keysWon = 3 - cMasterManager.GetInstance().m_StoreManager.GetItemBalance("currency_keys");
+                    keysWon = UnityEngine.Mathf.Clamp(keysWon, 0, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
+                    for (int i = 0; i < keysWon; ++i) {
                         m_Keys[i].transform.parent.gameObject.SetActive(true);
                         m_Keys[i].AddForce(new UnityEngine.Vector3(0, 5, 0), UnityEngine.ForceMode.Impulse);
                     }
@@ -283,18 +283,18 @@ public class cBrawlingManager : UnityEngine.MonoBehaviour {
                         SetState(cBrawlingManager.eBrawlingState.NONE);
                         if (m_FightProgress >= 1.0f) {
                             cMasterManager.GetInstance().m_GameManager.StartState(cGameManager.eState.RESULTS_SCREEN_SUCCESS);
-                            int keysOwned = 3 - cMasterManager.GetInstance().m_StoreManager.GetItemBalance("currency_keys");
-                            keysOwned = UnityEngine.Mathf.Clamp(keysOwned, 0, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
-                            cMasterManager.GetInstance().m_StoreManager.GiveItemForFree("currency_keys", keysOwned, "Won a fight", false);
+                            int keysWon = 3 - cMasterManager.GetInstance().m_StoreManager.GetItemBalance("currency_keys");
+                            keysWon = UnityEngine.Mathf.Clamp(keysWon, 0, cMasterManager.GetInstance().m_TweakablesManager.m_iBrawlingNumberOfKeysWon);
+                            cMasterManager.GetInstance().m_StoreManager.GiveItemForFree("currency_keys", keysWon, "Won a fight", false);
 
                             cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.KEYS_TICK_UP);
-                            if (keysOwned > 1) {
+                            if (keysWon > 1) {
                                 cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.KEYS_TICK_UP, 0.3f);
                             }
-                            if (keysOwned > 2) {
+                            if (keysWon > 2) {
                                 cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.KEYS_TICK_UP, 0.6f);
                             }
-                            cMasterManager.GetInstance().m_PlayerSave.IncreaseRunStat(cSaveDataComponent_Player.eStats.KEYS_COLLECTED, keysOwned);
+                            cMasterManager.GetInstance().m_PlayerSave.IncreaseRunStat(cSaveDataComponent_Player.eStats.KEYS_COLLECTED, keysWon);
                         } else {        //Lost the fight
                             cMasterManager.GetInstance().m_GameManager.StartState(cGameManager.eState.CONTINUE_BRAWL_BY_WATCHING_VIDEO_SCREEN);
                         }
